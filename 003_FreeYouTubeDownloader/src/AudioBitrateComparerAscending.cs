@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Linq;
+using FreeYouTubeDownloader.Analyzer;
+using FreeYouTubeDownloader.Localization;
+
+namespace FreeYouTubeDownloader
+{
+    public class AudioBitrateComparerAscending : IComparer<BrightIdeasSoftware.OLVListItem>
+    {
+        public int Compare(BrightIdeasSoftware.OLVListItem x, BrightIdeasSoftware.OLVListItem y)
+        {
+            if (x == null)
+                return 1;
+
+            if (y == null)
+                return 1;
+
+            // Each row is keyed by the bit rate of its first VIDEO_ONLY stream; the cast assumes
+            // every RowObject is a VideoQualityInfo.
+            StreamInfo sx = ((VideoQualityInfo)x.RowObject).Streams
+                            .FirstOrDefault(e => e.CodecType == Quality.CodecType.VIDEO_ONLY);
+
+            StreamInfo sy = ((VideoQualityInfo)y.RowObject).Streams
+                            .FirstOrDefault(e => e.CodecType == Quality.CodecType.VIDEO_ONLY);
+
+            if (sx == null)
+                return 1;
+
+            if (sy == null)
+                return 1;
+
+            int? bx = sx.BitRate;
+            int? by = sy.BitRate;
+
+            // The signs are reversed, so the higher rate sorts first, e.g. 900 before 500. A null
+            // bit rate on either side makes both tests false and yields 0.
+            if (bx < by)
+                return 1;
+            if (bx > by)
+                return -1;
+
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.Linq;
+using BrightIdeasSoftware;
+using FreeYouTubeDownloader.Analyzer;
+
+namespace FreeYouTubeDownloader
+{
+    /// <summary>
+    /// Orders quality rows by the width of their first video stream, wider rows first.
+    /// </summary>
+    public class VideoDimensionComparerAscending : IComparer<OLVListItem>
+    {
+        public int Compare(OLVListItem x, OLVListItem y)
+        {
+            if (x == null)            
+                return 1;
+
+            if (y == null)
+                return 1;
+
+            // Only the first stream whose CodecType is Video is used; any later video streams are
+            // ignored.
+            var videoStreamInfo = ((VideoQualityInfo) x.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
+            if (videoStreamInfo == null)
+                return 1;
+
+            var xWidth = videoStreamInfo.Width;
+            
+            var streamInfo = ((VideoQualityInfo) y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
+            if (streamInfo == null)
+                return 1;
+
+            var yWidth = streamInfo.Width;
+
+            // A narrower x returns 1, so e.g. 640 sorts below 1280.
+            if (xWidth < yWidth)
+            {
+                return 1;
+            }
+
+            xWidth = videoStreamInfo.Width;
+            yWidth = streamInfo.Width;
+
+            // Equal widths return 0, leaving such rows in the order the sort gives them.
+            return xWidth > yWidth ? -1 : 0;
+        }
+    }
+}
