@@ -92,7 +92,7 @@ namespace DevLib.Model
                 return 0;
             }
 
-            return (DisplayName ?? string.Empty).GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(DisplayName ?? string.Empty);
         }
 
         /// <summary>
@@ -130,7 +130,7 @@ namespace DevLib.Model
                 return 0;
             }
 
-            return (obj.DisplayName ?? string.Empty).GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(obj.DisplayName ?? string.Empty);
         }
 
         /// <summary>
