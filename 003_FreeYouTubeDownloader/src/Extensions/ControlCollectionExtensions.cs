@@ -25,7 +25,7 @@ namespace FreeYouTubeDownloader.Extensions
         {
             // Indexes run from start up to but not including end; an end beyond Count throws when
             // that index is read.
-            for (int i = start; i < end; ++i)
+            for (int i = start; i < end; i += step)
             {
                 action(controlCollection[i]);
             }
@@ -37,7 +37,7 @@ namespace FreeYouTubeDownloader.Extensions
         {
             // The loop runs while end(i) returns true, so the predicate must turn false before i
             // reaches Count.
-            for (int i = start; end(i); ++i)
+            for (int i = start; end(i); i += step)
             {
                 action(controlCollection[i]);
             }

@@ -17,6 +17,13 @@ namespace FreeYouTubeDownloader.Search
 
 		private bool isCanceled;
 
+		public SearchException(string message, string query, string response, bool isCritical)
+			: base(message)
+		{
+			data = new Dictionary<string, string> { { "query", query }, { "response", response } };
+			IsCritical = isCritical;
+		}
+
 		/// <summary>
 		/// Data exposes the string-to-string dictionary, so entries added through it should be
 		/// strings.

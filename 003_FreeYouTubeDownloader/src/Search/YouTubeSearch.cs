@@ -25,6 +25,13 @@ namespace FreeYouTubeDownloader.Search
 
 		private readonly XNamespace ytNamespace;
 
+		public YouTubeSearch()
+		{
+			feedNamespace = "http://www.w3.org/2005/Atom";
+			mediaNamespace = "http://search.yahoo.com/mrss/";
+			ytNamespace = "http://gdata.youtube.com/schemas/2007";
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void QuerySearch(string query, uint startIndex, uint maxResults)
 		{

@@ -1,0 +1,9 @@
+using System;
+
+namespace FreeYouTubeDownloader.Model
+{
+    public class DownloadItem
+    {
+        public DateTime TimeStamp { get; set; }
+    }
+}
