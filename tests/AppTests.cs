@@ -193,7 +193,7 @@ public class AppTests
         string config = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(config, "FreeYouTubeDownloader"));
         File.WriteAllText(Path.Combine(config, "FreeYouTubeDownloader", "settings.xml"), "<AppSettings><LanguageCode>de-DE</LanguageCode></AppSettings>");
-        var start = new ProcessStartInfo("mono", "\"" + typeof(MainWindow).Assembly.Location + "\"") { UseShellExecute = false };
+        var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FreeYouTubeDownloader.exe") + "\"") { UseShellExecute = false };
         start.EnvironmentVariables["XDG_CONFIG_HOME"] = config;
         using (Process app = Process.Start(start))
         {
