@@ -83,11 +83,6 @@ namespace BrightIdeasSoftware
             DrawBackground(g, r);
         }
 
-        public Rectangle GetEditRectangle(Graphics g, Rectangle cellBounds, OLVListItem item, int subItemIndex, Size preferredSize)
-        {
-            return HandleGetEditRectangle(g, cellBounds, item, subItemIndex, preferredSize);
-        }
-
         protected virtual Rectangle HandleGetEditRectangle(Graphics g, Rectangle cellBounds, OLVListItem item, int subItemIndex, Size preferredSize)
         {
             return cellBounds;
