@@ -75,6 +75,9 @@ namespace YouTubeService
         private void Answer(HttpListenerRequest request, HttpListenerResponse response)
         {
             string[] path = request.Url.AbsolutePath.Trim('/').Split('/');
+            XElement video = path.Length == 4 && request.Url.AbsolutePath.StartsWith("/feeds/api/videos/")
+                ? videos.FirstOrDefault(v => (string)v.Attribute("id") == path[3])
+                : null;
             if (path.Length == 3 && path[0] == "vi" && path[2].EndsWith(".jpg"))
             {
                 Write(response, "image/jpeg", Thumbnail(path[1], path[2] == "mqdefault.jpg"));
@@ -83,10 +86,8 @@ namespace YouTubeService
             {
                 Write(response, "application/atom+xml", Feed(request));
             }
-            else if (path.Length == 4 && request.Url.AbsolutePath.StartsWith("/feeds/api/videos/")
-                && videos.Any(v => (string)v.Attribute("id") == path[3]))
+            else if (video != null)
             {
-                XElement video = videos.First(v => (string)v.Attribute("id") == path[3]);
                 var item = new XElement("item", new XElement("title", (string)video.Element("title")), new XElement("description", (string)video.Element("description")));
                 Write(response, "application/rss+xml", Encoding.UTF8.GetBytes(item.ToString()));
             }
