@@ -35,13 +35,13 @@ public class AppTests
     [Fact]
     public void QualityComparers_OrderRowsBothWays()
     {
-        const Quality.CodecType video = Quality.CodecType.Video, videoOnly = Quality.CodecType.VIDEO_ONLY;
+        const Quality.CodecType video = Quality.CodecType.Video, videoOnly = Quality.CodecType.VIDEO_ONLY, audio = Quality.CodecType.Audio;
         AssertOrder(new VideoSizeComparerAscending(), Row(video, 0, size: 10), Row(video, 0, size: 50), Row(video, 0, size: 10), -1);
         AssertOrder(new VideoSizeComparerDescending(), Row(video, 0, size: 10), Row(video, 0, size: 50), Row(video, 0, size: 10), 1);
         AssertOrder(new VideoBitrateComparerAscending(), Row(video, 500), Row(video, 2000), Row(video, 500), -1);
         AssertOrder(new VideoBitrateComparerDescending(), Row(videoOnly, 500), Row(videoOnly, 2000), Row(videoOnly, 500), 1);
-        AssertOrder(new AudioBitrateComparerAscending(), Row(videoOnly, 500), Row(videoOnly, 900), Row(videoOnly, 500), -1);
-        AssertOrder(new AudioBitrateComparerDescending(), Row(videoOnly, 500), Row(videoOnly, 900), Row(videoOnly, 500), 1);
+        AssertOrder(new AudioBitrateComparerAscending(), Row(audio, 96), Row(audio, 128), Row(audio, 96), -1);
+        AssertOrder(new AudioBitrateComparerDescending(), Row(audio, 96), Row(audio, 128), Row(audio, 96), 1);
         AssertOrder(new VideoDimensionComparerAscending(), Row(video, 0, 640), Row(video, 0, 1280), Row(video, 0, 640), -1);
         AssertOrder(new VideoDimensionComparerDescending(), Row(video, 0, 640), Row(video, 0, 1280), Row(video, 0, 640), 1);
     }
@@ -51,13 +51,24 @@ public class AppTests
     {
         var videoOnly = Row(Quality.CodecType.VIDEO_ONLY, 500, 640);
         var video = Row(Quality.CodecType.Video, 500, 640);
-        Assert.Equal(1, new VideoBitrateComparerAscending().Compare(videoOnly, video));
-        Assert.Equal(1, new VideoDimensionComparerAscending().Compare(video, videoOnly));
-        Assert.Equal(-1, new VideoDimensionComparerDescending().Compare(videoOnly, video));
-        Assert.Equal(-1, new VideoBitrateComparerDescending().Compare(video, videoOnly));
-        Assert.Equal(1, new AudioBitrateComparerAscending().Compare(videoOnly, video));
-        Assert.Equal(-1, new AudioBitrateComparerDescending().Compare(videoOnly, video));
-        Assert.Equal(0, new AudioBitrateComparerDescending().Compare(videoOnly, Row(Quality.CodecType.VIDEO_ONLY, null)));
+        var audio = Row(Quality.CodecType.Audio, 128);
+        // Rows without the stream sort last in the ascending comparers and first in the descending ones, both ways round.
+        foreach (var (comparer, has, lacks, lacksToo, lacksFirst) in new (IComparer<OLVListItem>, OLVListItem, OLVListItem, OLVListItem, int)[]
+        {
+            (new VideoBitrateComparerAscending(), video, videoOnly, audio, 1),
+            (new VideoDimensionComparerAscending(), video, videoOnly, audio, 1),
+            (new AudioBitrateComparerAscending(), audio, video, videoOnly, 1),
+            (new VideoBitrateComparerDescending(), videoOnly, video, audio, -1),
+            (new VideoDimensionComparerDescending(), video, videoOnly, audio, -1),
+            (new AudioBitrateComparerDescending(), audio, video, videoOnly, -1),
+        })
+        {
+            Assert.Equal(lacksFirst, comparer.Compare(lacks, has));
+            Assert.Equal(-lacksFirst, comparer.Compare(has, lacks));
+            Assert.Equal(0, comparer.Compare(lacks, lacksToo));
+        }
+
+        Assert.Equal(0, new AudioBitrateComparerDescending().Compare(audio, Row(Quality.CodecType.Audio, null)));
     }
 
     [Fact]
@@ -91,7 +102,8 @@ public class AppTests
         var audio = new MediaLink { MediaQuality = "720p", MediaFormat = "mp4" };
         var other = new VideoLink { MediaQuality = "360p", MediaFormat = "mp4", VideoStreamQuality = "sd" };
 
-        Assert.Equal(new MediaLink[] { plain, other }, new MediaLink[] { plain, dash, other }.Distinct(new MediaLinkComparer()));
+        var plainAgain = new VideoLink { MediaQuality = "720p", MediaFormat = "mp4", VideoStreamQuality = "hd" };
+        Assert.Equal(new MediaLink[] { plain, dash, other }, new MediaLink[] { plain, dash, plainAgain, other }.Distinct(new MediaLinkComparer()));
         var audioAgain = new MediaLink { MediaQuality = "720p", MediaFormat = "mp4" };
         Assert.Equal(new MediaLink[] { dash, plain }, new MediaLink[] { dash, plain }.Distinct(new MediaLinkComparer()));
         Assert.Equal(new[] { audio, audioAgain }, new[] { audio, audioAgain }.Distinct(new MediaLinkComparer()));

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using System.Xml.Serialization;
 using DevLib.BrowserExtensions;
 using DevLib.Model;
 using DevLib.Utilities;
@@ -60,6 +61,15 @@ public class DevLibTests
 
         Assert.Equal("Setup Wizard", config.AppTitle);
         Assert.Equal(new[] { "Form", "Pages" }, config.XmlElements.Select(e => e.Name));
+
+        var serializer = new XmlSerializer(typeof(BundleConfig));
+        var loaded = (BundleConfig)serializer.Deserialize(new StringReader("<BundleConfig BundleId='b-7' SignBundle='true'><Form Text='Setup Wizard' /><Pages /></BundleConfig>"));
+        Assert.Equal("b-7", loaded.BundleId);
+        Assert.True(loaded.SignBundle);
+        Assert.Equal("Setup Wizard", loaded.AppTitle);
+        var saved = new StringWriter();
+        serializer.Serialize(saved, loaded);
+        Assert.Contains("<Pages />", saved.ToString());
     }
 
     [Fact]

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using FreeYouTubeDownloader;
@@ -56,6 +58,7 @@ public class YouTubeTests : IClassFixture<YouTubeServiceFixture>
 
         Assert.Equal("cyLE48i4XY0", YoutubeHelper.GetYoutubeVideoData("guitar", 300, 2, 10).First().VideoId);
         Assert.Single(YoutubeHelper.GetYoutubeVideoData("guitar", 300, 1, 1));
+        Assert.Equal(new[] { "M8uPvX2te0I" }, YoutubeHelper.GetYoutubeVideoData("cooking & rice", 300, 1, 10).Select(r => r.VideoId));
     }
 
     [Fact]
@@ -93,6 +96,17 @@ public class YouTubeTests : IClassFixture<YouTubeServiceFixture>
     public void Search_RefusesAnEmptyKeywordAndReportsAnUnreachableService()
     {
         Assert.Throws<ArgumentException>(() => YoutubeHelper.GetYoutubeVideoData(" ", 300, 1, 10));
+
+        // An entry without a group is reported as an error alone, not handed on as results.
+        IEnumerable<SearchResult> results = null;
+        SearchException broken = null;
+        var parsing = new YouTubeSearch();
+        parsing.SearchCompleted += (sender, r) => results = r;
+        parsing.SearchError += (sender, e) => broken = e;
+        typeof(YouTubeSearch).GetMethod("ParseSearchResult", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(parsing, new object[] { "<feed xmlns='http://www.w3.org/2005/Atom'><entry /></feed>" });
+        Assert.Null(results);
+        Assert.True(broken.IsCritical);
 
         WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + YouTubeServiceFixture.FreePort());
         SearchException error = null;

@@ -425,8 +425,9 @@ namespace DevLib.Model
             {
                 if (UtilitiesHelper.CheckAdminAccessRight())
                 {
-                    var searcher = new ManagementObjectSearcher("Select * from Win32_ComputerSystem");
-                    foreach (ManagementObject info in searcher.Get())
+                    using (var searcher = new ManagementObjectSearcher("Select * from Win32_ComputerSystem"))
+                    using (ManagementObjectCollection results = searcher.Get())
+                    foreach (ManagementObject info in results)
                     {
                         var manufacturer = info["Manufacturer"].ToString().ToLower();
                         if ((manufacturer == "microsoft corporation" && info["Model"].ToString().ToUpperInvariant().Contains("VIRTUAL"))
@@ -537,6 +538,7 @@ namespace DevLib.Model
         /// Gets or sets the extras which is dictionary of string, object values.
         /// </summary>
         [DataMember(Name = "extras", EmitDefaultValue = false)]
+        [System.Xml.Serialization.XmlIgnore]
         public CaseInsensitiveDictionary<object> Extras { get; set; }
 
         /// <summary>
@@ -789,7 +791,7 @@ namespace DevLib.Model
         /// <summary>
         /// Gets or sets the extras.
         /// </summary>
-        [System.Xml.Serialization.XmlAttribute]
+        [System.Xml.Serialization.XmlIgnore]
         public CaseInsensitiveDictionary<object> Extras { get; set; }
 
         /// <summary>
@@ -874,16 +876,16 @@ namespace DevLib.Model
         public string PartnerName { get; set; }
 
         /// <summary>
-        /// Gets Whether bundle is signed.
+        /// Gets or sets whether the bundle is signed.
         /// </summary>
         [System.Xml.Serialization.XmlAttribute]
-        public bool SignBundle { get; internal set; }
+        public bool SignBundle { get; set; }
 
         /// <summary>
-        /// Gets the password of the certificate.
+        /// Gets or sets the password of the certificate.
         /// </summary>
         [System.Xml.Serialization.XmlAttribute]
-        public string CertificatePassword { get; internal set; }
+        public string CertificatePassword { get; set; }
 
         /// <summary>
         /// Gets or sets whether to add metadata to bundle (version/description/name).

@@ -15,19 +15,19 @@ namespace FreeYouTubeDownloader
             if (y == null)
                 return -1;
 
-            // Each row is keyed by the bit rate of its first VIDEO_ONLY stream; the cast assumes
+            // Each row is keyed by the bit rate of its first Audio stream; the cast assumes
             // every RowObject is a VideoQualityInfo.
             StreamInfo sx = ((VideoQualityInfo)x.RowObject).Streams
-                            .FirstOrDefault(e => e.CodecType == Quality.CodecType.VIDEO_ONLY);
+                            .FirstOrDefault(e => e.CodecType == Quality.CodecType.Audio);
 
             StreamInfo sy = ((VideoQualityInfo)y.RowObject).Streams
-                            .FirstOrDefault(e => e.CodecType == Quality.CodecType.VIDEO_ONLY);
+                            .FirstOrDefault(e => e.CodecType == Quality.CodecType.Audio);
 
             if (sx == null)
-                return -1;
+                return sy == null ? 0 : -1;
 
             if (sy == null)
-                return -1;
+                return 1;
 
             int? bx = sx.BitRate;
             int? by = sy.BitRate;

@@ -21,13 +21,13 @@ namespace FreeYouTubeDownloader
             // Only the first stream with CodecType Video supplies the bitrate.
             var streamInfo = ((VideoQualityInfo) x.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
             if (streamInfo == null)
-                return 1;
+                return ((VideoQualityInfo) y.RowObject).Streams.Any(e => e.CodecType == Quality.CodecType.Video) ? 1 : 0;
 
             var xBitrate = streamInfo.BitRate;
             
             var videoStreaminfo = ((VideoQualityInfo) y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
             if (videoStreaminfo == null)
-                return 1;
+                return -1;
 
             var yBitrate = videoStreaminfo.BitRate;
 

@@ -24,10 +24,10 @@ namespace FreeYouTubeDownloader
                             .FirstOrDefault(e => e.CodecType == Quality.CodecType.VIDEO_ONLY);
 
             if (sx == null)
-                return -1;
+                return sy == null ? 0 : -1;
 
             if (sy == null)
-                return -1;
+                return 1;
 
             int? bx = sx.BitRate;
             int? by = sy.BitRate;

@@ -22,13 +22,13 @@ namespace FreeYouTubeDownloader
             // ignored.
             var videoStreamInfo = ((VideoQualityInfo) x.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
             if (videoStreamInfo == null)
-                return 1;
+                return ((VideoQualityInfo) y.RowObject).Streams.Any(e => e.CodecType == Quality.CodecType.Video) ? 1 : 0;
 
             var xWidth = videoStreamInfo.Width;
             
             var streamInfo = ((VideoQualityInfo) y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
             if (streamInfo == null)
-                return 1;
+                return -1;
 
             var yWidth = streamInfo.Width;
 

@@ -21,7 +21,7 @@ namespace FreeYouTubeDownloader
             // y is read before x here. The first video stream supplies each width.
             var videoStreamInfo = ((VideoQualityInfo)y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
             if (videoStreamInfo == null)
-                return -1;
+                return ((VideoQualityInfo)x.RowObject).Streams.Any(e => e.CodecType == Quality.CodecType.Video) ? 1 : 0;
 
             var yWidth = videoStreamInfo.Width;
 

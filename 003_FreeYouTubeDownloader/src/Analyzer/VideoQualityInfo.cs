@@ -27,6 +27,7 @@ namespace FreeYouTubeDownloader.Analyzer
         {
             Video,
             VIDEO_ONLY,
+            Audio,
         }
     }
 }

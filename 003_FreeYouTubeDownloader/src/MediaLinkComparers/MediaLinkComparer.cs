@@ -4,8 +4,8 @@ using FreeYouTubeDownloader.Downloader;
 namespace MediaLinkComparers
 {
 	/// <summary>
-	/// Two media links count as equal only if quality and format match and the first is a non-DASH
-	/// video link; any audio-only link never equals another.
+	/// Two media links count as equal only if quality and format match and both are non-DASH
+	/// video links; any audio-only link never equals another.
 	/// </summary>
 	internal class MediaLinkComparer
 		: IEqualityComparer<MediaLink>
@@ -17,9 +17,9 @@ namespace MediaLinkComparers
 				return false;
 			if (x.MediaFormat != y.MediaFormat)
 				return false;
-			if (!x.IsVideoLink)
+			if (!x.IsVideoLink || !y.IsVideoLink)
 				return false;
-			return !x.ToVideoLink().IsDash;
+			return !x.ToVideoLink().IsDash && !y.ToVideoLink().IsDash;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Xml;
 using System.Xml.Linq;
 using System.Collections.Generic;
@@ -44,8 +45,9 @@ namespace FreeYouTubeDownloader.Search
 			if (maxResults == 0)
 				throw new ArgumentException("1 is min value", "maxResults");
 			Query = query;
-			// Spaces become plus signs so a query like "cat video" is sent as "cat+video".
-			query = query.Replace(' ', '+');
+			// URL-encoded: spaces become plus signs so a query like "cat video" is sent as "cat+video",
+			// and signs such as & # + % are escaped.
+			query = WebUtility.UrlEncode(query);
 			string str = string.Format(SearchUrlFormat, query, startIndex, maxResults);
 			// The response arrives asynchronously in ParseSearchResult, so results come only
 			// through the events.
@@ -86,9 +88,9 @@ namespace FreeYouTubeDownloader.Search
 						HasHD = (entry.Element(ytNamespace + "hd") != null),
 						Id = grp.Element(ytNamespace + "videoid").Value
 					};
-				// The query is lazy: elements are read only when the event handler enumerates the
-				// results.
-				RaiseSearchCompleted(enumerable);
+				// The query is read here, inside the try, so a malformed entry is reported as an
+				// error alone and the handler gets a finished list.
+				RaiseSearchCompleted(enumerable.ToList());
 			}
 			catch (Exception ex)
 			{

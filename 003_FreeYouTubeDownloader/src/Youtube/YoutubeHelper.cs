@@ -285,8 +285,11 @@ public static class YoutubeHelper
         try
         {
             // Any network or image-format failure is swallowed and yields a null image.
-            var imageStream = new MemoryStream(new WebClient().DownloadData(url as string));
-            image = Image.FromStream(imageStream);
+            using (var webClient = new WebClient())
+            {
+                var imageStream = new MemoryStream(webClient.DownloadData(url as string));
+                image = Image.FromStream(imageStream);
+            }
         }
         catch (Exception)
         {
