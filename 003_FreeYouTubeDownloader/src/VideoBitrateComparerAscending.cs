@@ -20,12 +20,12 @@ namespace FreeYouTubeDownloader
 
             // Only the first stream with CodecType Video supplies the bitrate.
             var streamInfo = ((VideoQualityInfo) x.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
+            var videoStreaminfo = ((VideoQualityInfo) y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
             if (streamInfo == null)
-                return ((VideoQualityInfo) y.RowObject).Streams.Any(e => e.CodecType == Quality.CodecType.Video) ? 1 : 0;
+                return videoStreaminfo == null ? 0 : 1;
 
             var xBitrate = streamInfo.BitRate;
             
-            var videoStreaminfo = ((VideoQualityInfo) y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
             if (videoStreaminfo == null)
                 return -1;
 

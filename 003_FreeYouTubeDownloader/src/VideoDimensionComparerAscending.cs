@@ -21,12 +21,12 @@ namespace FreeYouTubeDownloader
             // Only the first stream whose CodecType is Video is used; any later video streams are
             // ignored.
             var videoStreamInfo = ((VideoQualityInfo) x.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
+            var streamInfo = ((VideoQualityInfo) y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
             if (videoStreamInfo == null)
-                return ((VideoQualityInfo) y.RowObject).Streams.Any(e => e.CodecType == Quality.CodecType.Video) ? 1 : 0;
+                return streamInfo == null ? 0 : 1;
 
             var xWidth = videoStreamInfo.Width;
             
-            var streamInfo = ((VideoQualityInfo) y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
             if (streamInfo == null)
                 return -1;
 

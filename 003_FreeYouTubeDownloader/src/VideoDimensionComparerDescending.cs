@@ -20,12 +20,12 @@ namespace FreeYouTubeDownloader
 
             // y is read before x here. The first video stream supplies each width.
             var videoStreamInfo = ((VideoQualityInfo)y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
+            var streamInfo = ((VideoQualityInfo)x.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
             if (videoStreamInfo == null)
-                return ((VideoQualityInfo)x.RowObject).Streams.Any(e => e.CodecType == Quality.CodecType.Video) ? 1 : 0;
+                return streamInfo == null ? 0 : 1;
 
             var yWidth = videoStreamInfo.Width;
 
-            var streamInfo = ((VideoQualityInfo)x.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
             if (streamInfo == null)
                 return -1;
 
