@@ -19,26 +19,23 @@ namespace FreeYouTubeDownloader
                 return 1;
 
             // Only the first stream with CodecType Video supplies the bitrate.
-            var streamInfo = ((VideoQualityInfo) x.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
-            var videoStreaminfo = ((VideoQualityInfo) y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
-            if (streamInfo == null)
-                return videoStreaminfo == null ? 0 : 1;
+            var xStreamInfo = ((VideoQualityInfo) x.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
+            var yStreamInfo = ((VideoQualityInfo) y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
+            if (xStreamInfo == null)
+                return yStreamInfo == null ? 0 : 1;
 
-            var xBitrate = streamInfo.BitRate;
+            var xBitrate = xStreamInfo.BitRate;
             
-            if (videoStreaminfo == null)
+            if (yStreamInfo == null)
                 return -1;
 
-            var yBitrate = videoStreaminfo.BitRate;
+            var yBitrate = yStreamInfo.BitRate;
 
             // A lower x bitrate returns 1, so 500 sorts below 2000.
             if (xBitrate < yBitrate)
             {
                 return 1;
             }
-
-            xBitrate = streamInfo.BitRate;
-            yBitrate = videoStreaminfo.BitRate;
 
             // Equal bitrates return 0; only a strictly higher x returns -1.
             return xBitrate > yBitrate ? -1 : 0;

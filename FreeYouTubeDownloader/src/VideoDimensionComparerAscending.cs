@@ -20,26 +20,23 @@ namespace FreeYouTubeDownloader
 
             // Only the first stream whose CodecType is Video is used; any later video streams are
             // ignored.
-            var videoStreamInfo = ((VideoQualityInfo) x.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
-            var streamInfo = ((VideoQualityInfo) y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
-            if (videoStreamInfo == null)
-                return streamInfo == null ? 0 : 1;
+            var xStreamInfo = ((VideoQualityInfo) x.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
+            var yStreamInfo = ((VideoQualityInfo) y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
+            if (xStreamInfo == null)
+                return yStreamInfo == null ? 0 : 1;
 
-            var xWidth = videoStreamInfo.Width;
+            var xWidth = xStreamInfo.Width;
             
-            if (streamInfo == null)
+            if (yStreamInfo == null)
                 return -1;
 
-            var yWidth = streamInfo.Width;
+            var yWidth = yStreamInfo.Width;
 
             // A narrower x returns 1, so e.g. 640 sorts below 1280.
             if (xWidth < yWidth)
             {
                 return 1;
             }
-
-            xWidth = videoStreamInfo.Width;
-            yWidth = streamInfo.Width;
 
             // Equal widths return 0, leaving such rows in the order the sort gives them.
             return xWidth > yWidth ? -1 : 0;

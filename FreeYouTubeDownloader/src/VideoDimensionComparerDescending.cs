@@ -19,26 +19,23 @@ namespace FreeYouTubeDownloader
                 return -1;
 
             // y is read before x here. The first video stream supplies each width.
-            var videoStreamInfo = ((VideoQualityInfo)y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
-            var streamInfo = ((VideoQualityInfo)x.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
-            if (videoStreamInfo == null)
-                return streamInfo == null ? 0 : 1;
+            var yStreamInfo = ((VideoQualityInfo)y.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
+            var xStreamInfo = ((VideoQualityInfo)x.RowObject).Streams.FirstOrDefault(e => e.CodecType == Quality.CodecType.Video);
+            if (yStreamInfo == null)
+                return xStreamInfo == null ? 0 : 1;
 
-            var yWidth = videoStreamInfo.Width;
+            var yWidth = yStreamInfo.Width;
 
-            if (streamInfo == null)
+            if (xStreamInfo == null)
                 return -1;
 
-            var xWidth = streamInfo.Width;
+            var xWidth = xStreamInfo.Width;
 
             // A narrower x returns -1, so e.g. 640 sorts above 1280.
             if (xWidth < yWidth)
             {
                 return -1;
             }
-
-            xWidth = streamInfo.Width;
-            yWidth = videoStreamInfo.Width;
 
             // Equal widths return 0; only a strictly wider x returns 1.
             return xWidth > yWidth ? 1 : 0;

@@ -21,22 +21,22 @@ namespace FreeYouTubeDownloader
             var split1 = x.Header.Split('x');
             var split2 = y.Header.Split('x');
 
-            int width;
+            int xWidth;
             // A header that does not start with an integer returns 1 and skips the numeric
             // comparison.
-            if (!int.TryParse(split1[0], out width))
+            if (!int.TryParse(split1[0], out xWidth))
                 return 1;
 
-            int height;
-            if (!int.TryParse(split2[0], out height))
+            int yWidth;
+            if (!int.TryParse(split2[0], out yWidth))
                 return 1;
 
-            if (width < height)
+            if (xWidth < yWidth)
             {
                 return 1;
             }
 
-            if (width <= height)
+            if (xWidth <= yWidth)
                 return 0;
 
             return -1;

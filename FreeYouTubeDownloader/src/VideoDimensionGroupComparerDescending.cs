@@ -21,21 +21,21 @@ namespace FreeYouTubeDownloader
             var split1 = x.Header.Split('x');
             var split2 = y.Header.Split('x');
 
-            int width;
-            if (!int.TryParse(split1[0], out width))
+            int xWidth;
+            if (!int.TryParse(split1[0], out xWidth))
                 return -1;
 
-            int height;
-            if (!int.TryParse(split2[0], out height))
+            int yWidth;
+            if (!int.TryParse(split2[0], out yWidth))
                 return -1;
 
             // A smaller leading number for x returns -1, so 640 comes before 1280.
-            if (width < height)
+            if (xWidth < yWidth)
             {
                 return -1;
             }
 
-            return width <= height ? 0 : 1;
+            return xWidth <= yWidth ? 0 : 1;
         }
     }
 }
