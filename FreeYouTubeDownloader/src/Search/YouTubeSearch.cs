@@ -48,10 +48,10 @@ namespace FreeYouTubeDownloader.Search
 			// URL-encoded: spaces become plus signs so a query like "cat video" is sent as "cat+video",
 			// and signs such as & # + % are escaped.
 			query = WebUtility.UrlEncode(query);
-			string str = string.Format(SearchUrlFormat, query, startIndex, maxResults);
+			string url = string.Format(SearchUrlFormat, query, startIndex, maxResults);
 			// The response arrives asynchronously in ParseSearchResult, so results come only
 			// through the events.
-			HttpUtil.Instance.GetData(str, new Action<string>(ParseSearchResult), "GET", null);
+			HttpUtil.Instance.GetData(url, new Action<string>(ParseSearchResult), "GET", null);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -64,7 +64,6 @@ namespace FreeYouTubeDownloader.Search
 				RaiseSearchError(new SearchException("The result of search cannot be empty", string.Empty, result, false));
 				return;
 			}
-			SearchException exception;
 			try
 			{
 				XDocument xml;
@@ -73,7 +72,7 @@ namespace FreeYouTubeDownloader.Search
 				XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
 				using (XmlReader reader = XmlReader.Create(new StringReader(result), settings))
 					xml = XDocument.Load(reader);
-				IEnumerable<VideoSearchResult> enumerable =
+				IEnumerable<VideoSearchResult> results =
 					from entry in xml.Root.Elements(feedNamespace + "entry")
 					let grp = entry.Element(mediaNamespace + "group")
 					select new VideoSearchResult
@@ -90,14 +89,13 @@ namespace FreeYouTubeDownloader.Search
 					};
 				// The query is read here, inside the try, so a malformed entry is reported as an
 				// error alone and the handler gets a finished list.
-				RaiseSearchCompleted(enumerable.ToList());
+				RaiseSearchCompleted(results.ToList());
 			}
 			catch (Exception ex)
 			{
 				// Failures from loading or building the query are reported as critical, with the
 				// original query and raw body.
-				exception = new SearchException(ex.Message, Query, result, true);
-				RaiseSearchError(exception);
+				RaiseSearchError(new SearchException(ex.Message, Query, result, true));
 			}
 		}
 	}

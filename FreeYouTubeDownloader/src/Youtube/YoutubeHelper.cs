@@ -15,7 +15,7 @@ public static class YoutubeHelper
 {
     private static readonly string LinkFormat;
     private static readonly string ThumbnailFormat;
-    private static readonly string TitleFormat;
+    private static readonly string VideoFeedFormat;
     private static int MaxLengthTitle;
     private static int MaxLengthDescription;
     private static int SearchRecordCount;
@@ -30,14 +30,14 @@ public static class YoutubeHelper
     {
         LinkFormat = "http://www.youtube.com/watch?v={0}";
         ThumbnailFormat = "http://img.youtube.com/vi/{0}/default.jpg";
-        TitleFormat = "http://gdata.youtube.com/feeds/api/videos/{0}?alt=rss";
+        VideoFeedFormat = "http://gdata.youtube.com/feeds/api/videos/{0}?alt=rss";
         // A regex alternation, not a literal string: matches a tab, newline or carriage return.
         IllegalCharacters = "\t|\n|\r";
         // Caps how many of the sample ids GetVideoIds hands out.
         SearchRecordCount = 5;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private static void SetupRecordCount(int textColumnWidth)
+    private static void SetupMaxLengths(int textColumnWidth)
     {
         // Derives character limits from the column's pixel width: a 300-pixel column gives 50
         // title and 75 description characters.
@@ -47,7 +47,7 @@ public static class YoutubeHelper
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static List<YoutubeVideoRecord> GetYoutubeVideoData(string keyword, int textColumnWidth, uint startIndex, uint countItems)
     {
-        SetupRecordCount(textColumnWidth);
+        SetupMaxLengths(textColumnWidth);
         // Blocks this thread until the search raises completed or error, or the timeout elapses.
         var waitHandle = new AutoResetEvent(false);
         List<VideoSearchResult> ytSearchResult = new List<VideoSearchResult>();
@@ -148,7 +148,7 @@ public static class YoutubeHelper
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static List<YoutubeVideoRecord> GetLocalYoutubeVideoDataByVideoIds(string keyword, int textColumnWidth, uint startIndex, uint countItems)
     {
-        SetupRecordCount(textColumnWidth);
+        SetupMaxLengths(textColumnWidth);
         // Pauses a second to imitate the latency of a live search.
         Thread.Sleep(1000);
         var rssData = new List<YoutubeVideoRecord>();
@@ -181,9 +181,7 @@ public static class YoutubeHelper
     [MethodImpl(MethodImplOptions.NoInlining)]
     private static Image GetImage()
     {
-        Image image = Resources.user_headset;
-
-        return image;
+        return Resources.user_headset;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static List<YoutubeVideoRecord> GetYoutubeVideoDataByVideoIds(string keyword, int textColumnWidth)
@@ -192,7 +190,7 @@ public static class YoutubeHelper
         // Null, not an empty list, signals that there were no ids to look up.
         if (videoIds.Any())
         {
-            SetupRecordCount(textColumnWidth);
+            SetupMaxLengths(textColumnWidth);
             var rssData = new List<YoutubeVideoRecord>();
 
             try
@@ -203,14 +201,14 @@ public static class YoutubeHelper
                     {
                         var link = string.Format(LinkFormat, id);
                         var thumb = string.Format(ThumbnailFormat, id);
-                        var title = string.Format(TitleFormat, id);
+                        var feed = string.Format(VideoFeedFormat, id);
                         // A feed that fails to load or lacks an item node throws here and that id
                         // is silently skipped.
-                        var data = GetVideoData(title);
+                        var data = GetVideoData(feed);
                         var vRecord = new YoutubeVideoRecord { Url = link, Title = data.Title, Description = data.Description, VideoId = id, ThumbnailUrl = thumb, Thumbnail = GetThumbnail(thumb) };
                         rssData.Add(vRecord);
                     }
-                    catch (Exception exception)
+                    catch (Exception)
                     {
                     }
                 }
@@ -230,7 +228,7 @@ public static class YoutubeHelper
         var videoIds = GetVideoIds(keyword);
         if (videoIds.Any())
         {
-            SetupRecordCount(textColumnWidth);
+            SetupMaxLengths(textColumnWidth);
             var rssData = new List<YoutubeVideoRecord>();
 
             try
@@ -241,12 +239,12 @@ public static class YoutubeHelper
                     {
                         var link = string.Format(LinkFormat, id);
                         var thumb = string.Format(ThumbnailFormat, id);
-                        var title = string.Format(TitleFormat, id);
-                        var data = GetVideoData(title);
+                        var feed = string.Format(VideoFeedFormat, id);
+                        var data = GetVideoData(feed);
                         var vRecord = new YoutubeVideoRecord { Url = link, Title = data.Title, Description = data.Description, VideoId = id, ThumbnailUrl = thumb, Thumbnail = GetThumbnail(thumb) };
                         rssData.Add(vRecord);
                     }
-                    catch (Exception exception)
+                    catch (Exception)
                     {
                     }
                 }
@@ -261,11 +259,11 @@ public static class YoutubeHelper
         return null;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private static VideoData GetVideoData(object url)
+    private static VideoData GetVideoData(string url)
     {
         XPathDocument xPathDocument;
         // DTDs are ignored so a feed declaring one still parses instead of throwing.
-        using (var reader = XmlReader.Create(url as string, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore }))
+        using (var reader = XmlReader.Create(url, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore }))
         {
             xPathDocument = new XPathDocument(reader);
         }
@@ -274,12 +272,12 @@ public static class YoutubeHelper
         // skipped id.
         var title = navigator.SelectSingleNode("/item[1]/title").Value;
         var description = navigator.SelectSingleNode("/item[1]/description").Value;
-        // Uses the limits from the last SetupRecordCount call, so that must run before this
+        // Uses the limits from the last SetupMaxLengths call, so that must run before this
         // method.
         return new VideoData(IllegalCharacters, MaxLengthTitle, MaxLengthDescription, title, description);
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private static Image GetThumbnail(object url)
+    private static Image GetThumbnail(string url)
     {
         Image image = null;
         try
@@ -287,7 +285,7 @@ public static class YoutubeHelper
             // Any network or image-format failure is swallowed and yields a null image.
             using (var webClient = new WebClient())
             {
-                var imageStream = new MemoryStream(webClient.DownloadData(url as string));
+                var imageStream = new MemoryStream(webClient.DownloadData(url));
                 image = Image.FromStream(imageStream);
             }
         }
