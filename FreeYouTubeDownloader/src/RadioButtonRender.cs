@@ -25,7 +25,7 @@ namespace FreeYouTubeDownloader
             CheckState checkState = GetCheckState(base.Aspect);
             // Centres a rectangle of glyph size within the padded cell, so the glyph is drawn at
             // the aligned location rather than the cell corner.
-            r = HandleNoneStyle(g, r);
+            r = CalculateGlyphBounds(g, r);
             RadioButtonRenderer.DrawRadioButton(g, r.Location, GetRadioState(checkState));
         }
 
@@ -37,10 +37,10 @@ namespace FreeYouTubeDownloader
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public CheckState GetCheckState(object rowObject)
+        public CheckState GetCheckState(object aspect)
         {
             // Anything that is not a bool, including null, maps to Indeterminate.
-            bool? nullable = rowObject as bool?;
+            bool? nullable = aspect as bool?;
             if (!nullable.HasValue)
             {
                 return CheckState.Indeterminate;
@@ -53,7 +53,7 @@ namespace FreeYouTubeDownloader
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private Rectangle HandleNoneStyle(Graphics g, Rectangle r)
+        private Rectangle CalculateGlyphBounds(Graphics g, Rectangle r)
         {
             Size glyphSize = RadioButtonRenderer.GetGlyphSize(g, RadioButtonState.CheckedNormal);
             return AlignRectangle(r, new Rectangle(0, 0, glyphSize.Width, glyphSize.Height));

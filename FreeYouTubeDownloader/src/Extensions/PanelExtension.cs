@@ -17,11 +17,10 @@ namespace FreeYouTubeDownloader.Extensions
                 Top = p.ClientSize.Height + pos,
                 Height = 1
             };
-            
-            var controlMaintainScrollPosition = ctrl;
+
             // Disposing the marker after the scroll removes it from the panel again.
-            using (var controlScrollDown = controlMaintainScrollPosition)
-                p.ScrollControlIntoView(controlScrollDown);
+            using (ctrl)
+                p.ScrollControlIntoView(ctrl);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -36,9 +35,8 @@ namespace FreeYouTubeDownloader.Extensions
                 Height = 1
             };
 
-            var controlMaintainScrollPosition = ctrl;
-            using (var controlScrollUp = controlMaintainScrollPosition)
-                p.ScrollControlIntoView(controlScrollUp);
+            using (ctrl)
+                p.ScrollControlIntoView(ctrl);
         }
     }
 }

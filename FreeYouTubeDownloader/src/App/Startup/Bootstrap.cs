@@ -19,9 +19,7 @@ namespace App.Startup
             {
                 Assembly assembly = Assembly.GetExecutingAssembly();
                 FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(assembly.Location);
-                string result = fileVersionInfo.FileVersion;
-                
-                return result;
+                return fileVersionInfo.FileVersion;
             }
         }
 
@@ -33,7 +31,7 @@ namespace App.Startup
         {
             // The handler is attached before the saved language is applied, so a language change
             // raised later also updates the thread cultures.
-            Localization.Instance.LanguageChanged += new Localization.LanguageChangedEventHandler(LanguageChangedEventHandler);
+            Localization.Instance.LanguageChanged += new Localization.LanguageChangedEventHandler(LanguageChangedHandler);
             SetCurrentCulture(AppSettings.Instance.LanguageCode);
 
             Application.ApplicationExit += new EventHandler(AppExitHandler);
@@ -72,10 +70,10 @@ namespace App.Startup
             ApplicationStateManager.Instance.Save();
         }
 
-        private static void SetCurrentCulture(object oLanguageCode)
+        private static void SetCurrentCulture(string languageCode)
         {
             // CultureInfo throws on a code it does not recognize; a null code also fails here.
-            CultureInfo cultureInfo = new CultureInfo((string)oLanguageCode);
+            CultureInfo cultureInfo = new CultureInfo(languageCode);
 
             // Both cultures are set on the calling thread only: CurrentCulture drives number and
             // date formatting, CurrentUICulture drives resource lookup.
@@ -83,7 +81,7 @@ namespace App.Startup
             Thread.CurrentThread.CurrentUICulture = cultureInfo;
         }
 
-        private static void LanguageChangedEventHandler(object sender, LanguageChangedEventArgs e)
+        private static void LanguageChangedHandler(object sender, LanguageChangedEventArgs e)
         {
             SetCurrentCulture(e.LanguageCode);
         }
