@@ -355,7 +355,7 @@ namespace DevLib.Model
             {
                 using (RegistryKey osVersion = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows NT\CurrentVersion"))
                 {
-                    OSData informations = new OSData
+                    return new OSData
                     {
                         ProductName = (osVersion.GetValue("ProductName") ?? string.Empty).ToString(),
                         SystemRoot = (osVersion.GetValue("SystemRoot") ?? string.Empty).ToString(),
@@ -374,8 +374,6 @@ namespace DevLib.Model
                         ReleaseId = (osVersion.GetValue("ReleaseId") ?? string.Empty).ToString(),
                         VirtualMachine = IsVirtualMachine(),
                     };
-
-                    return informations;
                 }
             }
         }
@@ -1037,7 +1035,7 @@ namespace DevLib.BrowserExtensions
             return currentProfile;
         }
 
-        private string GetChromeProfilePath
+        private string ChromeProfilePath
         {
             get
             {
@@ -1067,13 +1065,13 @@ namespace DevLib.BrowserExtensions
             List<UsersExtensionInfo> extensionInfo = new List<UsersExtensionInfo>();
             try
             {
-                var di = new DirectoryInfo(GetChromeProfilePath);
+                var di = new DirectoryInfo(ChromeProfilePath);
 
-                foreach (DirectoryInfo dirList in di.GetDirectories())
+                foreach (DirectoryInfo directory in di.GetDirectories())
                 {
                     UsersExtensionInfo uEInfo = new UsersExtensionInfo();
 
-                    uEInfo.ExtId = dirList.Name;
+                    uEInfo.ExtId = directory.Name;
                     extensionInfo.Add(uEInfo);
                 }
             }
@@ -1120,21 +1118,21 @@ namespace DevLib.BrowserExtensions
         /// Checks whether an extension is installed.
         /// </summary>
         /// <param name="extensionId">extension ID</param>
-        /// <param name="forceToReloadLExtensionList">Loading extension list again</param>
+        /// <param name="forceToReloadExtensionList">Loading extension list again</param>
         /// <returns>True - Exist, False - nor exist.</returns>
-        public bool IsExtensionInstalled(string extensionId, bool forceToReloadLExtensionList = false)
+        public bool IsExtensionInstalled(string extensionId, bool forceToReloadExtensionList = false)
         {
-            if ((_extensionList == null) | forceToReloadLExtensionList)
+            if ((_extensionList == null) | forceToReloadExtensionList)
             {
-                _extensionList = GetExtensionList(forceToReloadLExtensionList);
+                _extensionList = GetExtensionList(forceToReloadExtensionList);
             }
 
             return _extensionList.Any(w => w.ExtId.ToLower().CompareTo(extensionId.ToLower()) == 0);
         }
 
-        private List<UsersExtensionInfo> GetExtensionList(bool forceToReloadLExtensionList = false)
+        private List<UsersExtensionInfo> GetExtensionList(bool forceToReloadExtensionList = false)
         {
-            if (forceToReloadLExtensionList)
+            if (forceToReloadExtensionList)
             {
                 _extensions.ForEach(s => s.LoadExtentionList());
             }
@@ -1358,12 +1356,10 @@ namespace DevLib.BrowserExtensions
         /// <returns></returns>
         public List<UsersExtensionInfo> GetExtensionList()
         {
-            RegistryKey baseRegistryKey = Microsoft.Win32.Registry.LocalMachine;
-            string subKey = BrowserExtensionsKey;
             List<UsersExtensionInfo> extensionsInfoCollection = new List<UsersExtensionInfo>();
             try
             {
-                using (RegistryKey rk = baseRegistryKey.OpenSubKey(subKey))
+                using (RegistryKey rk = Registry.LocalMachine.OpenSubKey(BrowserExtensionsKey))
                 {
                     if (rk != null)
                     {
@@ -1373,9 +1369,7 @@ namespace DevLib.BrowserExtensions
                             {
                                 if (childRegistryKey != null)
                                 {
-#pragma warning disable 219
                                     object currentObject;
-#pragma warning restore 219
 
                                     UsersExtensionInfo eInfo = new UsersExtensionInfo();
                                     currentObject = childRegistryKey.GetValue("ButtonText");

@@ -49,6 +49,6 @@ namespace DevLib.BrowserExtensions
 
     public interface IExtensionScanner
     {
-        bool IsExtensionInstalled(string extensionId, bool forceToReloadLExtensionList = false);
+        bool IsExtensionInstalled(string extensionId, bool forceToReloadExtensionList = false);
     }
 }
